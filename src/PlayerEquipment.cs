@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Mirrors the weapon state held by the WeaponSwich in a child object each frame; ammo counts are
