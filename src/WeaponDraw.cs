@@ -62,12 +62,15 @@ public class WeaponDraw : MonoBehaviour
     /// </summary>
     IEnumerator flashThatWeapon()
     {
-        // Melee index 1 has no branch, so it shows no sprite and leaves actingDir as it is, which
-        // starts a new coroutine on every frame.
         if (weaponType == "melee")
         { 
-            // Melee indices match WeaponSwich: 2 sword, 3 cricket bat, 4 crowbar.
-            if (weaponIndex == 2)
+            // Melee indices match WeaponSwich: 1 fist, 2 sword, 3 cricket bat, 4 crowbar. The fist
+            // has no sprite: its swing only clears actingDir.
+            if (weaponIndex == 1)
+            {
+                actingDir = "peruna";
+            }
+            else if (weaponIndex == 2)
             {
                 if (actingDir == "left")
                 {
