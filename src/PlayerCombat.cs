@@ -239,8 +239,7 @@ public class PlayerCombat : MonoBehaviour {
 				bulletClone.GetComponent<Rigidbody2D>().velocity = Vector2.down * bulletSpeed;
 				bulletOffset -= 0.4f;
 			}
-			// This branch has no wait before speed is restored, so firing down does not stop the
-			// player the way the other three directions do.
+			yield return new WaitForSeconds(attackCooldown);
 			GetComponent<PlayerController>().movementSpeed = 2.5f;
 		}
 	}
