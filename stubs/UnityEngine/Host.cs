@@ -119,7 +119,7 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<BoxCollider2D> Colliders() =>
-            objects.Where(o => o.Live).SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled);
+            Objects.SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled);
 
         internal static void Destroy(Object target, float seconds)
         {
@@ -155,7 +155,7 @@ namespace UnityEngine
         }
 
         private static List<MonoBehaviour> Scripts() =>
-            objects.Where(o => o.Live).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         private static void StartScripts()
         {
@@ -179,7 +179,7 @@ namespace UnityEngine
         /// </summary>
         private static void PhysicsStep()
         {
-            foreach (GameObject o in objects.Where(o => o.Live).ToList())
+            foreach (GameObject o in Objects)
             {
                 Rigidbody2D body = o.GetComponent<Rigidbody2D>();
                 if (body != null) o.transform.position += (Vector3)(body.velocity * deltaTime);
