@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 public class Hunger : MonoBehaviour {
 	public float hunger = 100;
     float hungerTimer = 4;
+    bool alreadyDying = false;
 
 	// Use this for initialization
 	void Start () {
@@ -22,8 +23,10 @@ public class Hunger : MonoBehaviour {
         }
 
 
-        // Reaching 0 loads the GameOver scene.
-        if (hunger <= 0) {
+        // Reaching 0 loads the GameOver scene once, since a player kept through the Goal lives on
+        // into it.
+        if (hunger <= 0 && !alreadyDying) {
+            alreadyDying = true;
             AccomplishActivitiesRelatedToDeceasing();
         }
 	}

@@ -180,6 +180,21 @@ public class GameTests
     }
 
     [Fact]
+    public void StarvingAfterTheGoalLoadsGameOverOnce()
+    {
+        Of<FoodConsumption>().foodAmount = 5;
+        player.transform.position = GameObject.Find("Goal").transform.position;
+        Host.Frame();
+        Assert.Equal("Level 2", Scene);
+        Of<Hunger>().hunger = 1;
+        Host.Run(4.1f);
+        Assert.Equal("GameOver", Scene);
+        Menu().QuitToMenu();
+        Host.Frame();
+        Assert.Equal("Main Menu", Scene);
+    }
+
+    [Fact]
     public void AtZeroHealthTheControlsStopAndGameOverFollows()
     {
         Of<PlayerHealth>().hp = 0;
