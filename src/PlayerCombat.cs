@@ -11,8 +11,8 @@ public class PlayerCombat : MonoBehaviour {
 	public GameObject bullet;
 	
 	/// <summary>
-	/// Time before which ranged attacks are blocked. Only the ranged branches set it, 0.1s after
-	/// the key press, so melee has no cooldown of its own.
+	/// Time before which ranged attacks are blocked. Only the ranged branches set it, at the key
+	/// press and again 0.1s later, so melee has no cooldown of its own.
 	/// </summary>
 	private float attackStart=0f;
 	
@@ -44,8 +44,8 @@ public class PlayerCombat : MonoBehaviour {
 		// Gates the ranged branches only. With attackCooldown 0.5, a shot whose delay ends at
 		// t=2.1 blocks new shots until t=2.6.
 		if(Time.time > attackStart) {
-			// Ammo is checked here, before the 0.1s wait, and spent after it. Two presses within
-			// that wait can both pass this check and take the count below zero.
+			// Ammo is checked here, before the 0.1s wait, and spent after it; the press blocks
+			// new shots through that wait.
 			if (GetComponent<WeaponSwich> ().currentWeapon == "projectile" && GetComponent<WeaponSwich> ().weaponProjectile == 1){
 				if(GetComponent<PlayerEquipment>().pistolAmmo > 0){
 					StartCoroutine (DoPistolPewPew ());
@@ -89,6 +89,8 @@ public class PlayerCombat : MonoBehaviour {
 			// Sets the facing on the child Controller before the delay, so the turn shows right
 			// away.
 			GetComponentInChildren<Controller>().actDir = "left";
+			// Blocks further shots through the wait; the shot sets the cooldown anew.
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 			
@@ -109,6 +111,7 @@ public class PlayerCombat : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.UpArrow)) {
 			GetComponent<AudioSource>().Play ();
 			GetComponentInChildren<Controller>().actDir = "up";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 			GetComponent<PlayerEquipment>().pistolAmmo -= 1;
@@ -124,6 +127,7 @@ public class PlayerCombat : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.RightArrow)) {
 			GetComponent<AudioSource>().Play ();
 			GetComponentInChildren<Controller>().actDir = "right";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 			GetComponent<PlayerEquipment>().pistolAmmo -= 1;
@@ -138,6 +142,7 @@ public class PlayerCombat : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.DownArrow)) {
 			GetComponent<AudioSource>().Play ();
 			GetComponentInChildren<Controller>().actDir = "down";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 			GetComponent<PlayerEquipment>().pistolAmmo -= 1;
@@ -159,6 +164,7 @@ public class PlayerCombat : MonoBehaviour {
 			GameObject.Find("ShotgunSound").GetComponent<AudioSource>().Play ();
 
 			GetComponentInChildren<Controller>().actDir = "left";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 
@@ -186,6 +192,7 @@ public class PlayerCombat : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.UpArrow)) {
 			GameObject.Find("ShotgunSound").GetComponent<AudioSource>().Play ();
 			GetComponentInChildren<Controller>().actDir = "up";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 
@@ -207,6 +214,7 @@ public class PlayerCombat : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.RightArrow)) {
 			GameObject.Find("ShotgunSound").GetComponent<AudioSource>().Play ();
 			GetComponentInChildren<Controller>().actDir = "right";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 
@@ -226,6 +234,7 @@ public class PlayerCombat : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.DownArrow)) {
 			GameObject.Find("ShotgunSound").GetComponent<AudioSource>().Play ();
 			GetComponentInChildren<Controller>().actDir = "down";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 
@@ -249,6 +258,7 @@ public class PlayerCombat : MonoBehaviour {
 			GameObject.Find("RifleSound").GetComponent<AudioSource>().Play ();
 
 			GetComponentInChildren<Controller>().actDir = "left";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 
@@ -267,6 +277,7 @@ public class PlayerCombat : MonoBehaviour {
 			GameObject.Find("RifleSound").GetComponent<AudioSource>().Play ();
 
 			GetComponentInChildren<Controller>().actDir = "up";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 			GetComponent<PlayerEquipment>().rifleAmmo -= 1;
@@ -283,6 +294,7 @@ public class PlayerCombat : MonoBehaviour {
 			GameObject.Find("RifleSound").GetComponent<AudioSource>().Play ();
 
 			GetComponentInChildren<Controller>().actDir = "right";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 
@@ -299,6 +311,7 @@ public class PlayerCombat : MonoBehaviour {
 			GameObject.Find("RifleSound").GetComponent<AudioSource>().Play ();
 
 			GetComponentInChildren<Controller>().actDir = "down";
+			attackStart = Time.time + attackCooldown;
 			
 			yield return new WaitForSeconds(0.1f);
 

@@ -118,6 +118,10 @@ public class GameTests
         Press(KeyCode.RightArrow, 1);
         Assert.Equal(0, equipment.pistolAmmo);
         Assert.Equal(40, zombie.currentHealth);
+        equipment.pistolAmmo = 1;
+        Press(KeyCode.RightArrow, 0.05f);
+        Press(KeyCode.RightArrow, 1);
+        Assert.Equal(0, equipment.pistolAmmo);
     }
 
     [Fact]
