@@ -65,8 +65,7 @@ public class WeaponSwich : MonoBehaviour
             Invoke("Delay", 0.1f);
         }
 
-        // foundWeapon is never cleared when leaving the trigger, so the last pickup touched can
-        // still be swapped from afar.
+        // foundWeapon is cleared when leaving the pickup's trigger, so only a touched pickup swaps.
         if (foundWeapon && foundWeapon.gameObject.tag == "WeaponPickup" && pressedE)
         {
             if (foundWeapon.GetComponentInParent<WeaponPickup>().weaponType == "range")
@@ -107,6 +106,14 @@ public class WeaponSwich : MonoBehaviour
         {
             pickable = true;
             foundWeapon = col.gameObject;
+        }
+    }
+
+    private void OnTriggerExit2D(Collider2D col)
+    {
+        if (col.gameObject == foundWeapon)
+        {
+            foundWeapon = null;
         }
     }
 }

@@ -78,6 +78,9 @@ public class GameTests
         Assert.Equal(2, Of<WeaponSwich>().weaponProjectile);
         Assert.Equal(1, shotgun.GetComponent<WeaponPickup>().weaponI);
         Assert.Equal("13_pistol", shotgun.GetComponent<SpriteRenderer>().sprite.name);
+        Walk("Horizontal", 1, 1);
+        Press(KeyCode.E);
+        Assert.Equal(2, Of<WeaponSwich>().weaponProjectile);
     }
 
     [Fact]

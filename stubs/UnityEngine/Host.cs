@@ -175,7 +175,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Moves bodies by their velocity, then tells the scripts of both objects of each overlapping pair
-        /// (one a trigger, one with a body) OnTriggerEnter2D on the first step and OnTriggerStay2D after.
+        /// (one a trigger, one with a body) OnTriggerEnter2D on the first step and OnTriggerStay2D after,
+        /// and OnTriggerExit2D on the first step that they no longer touch.
         /// </summary>
         private static void PhysicsStep()
         {
@@ -196,11 +197,20 @@ namespace UnityEngine
                     if (!a.Overlaps(b)) continue;
                     string message = contacts.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
                     touching.Add((a, b));
-                    foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(script, message, b);
-                    foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(script, message, a);
+                    Tell(a, b, message);
                 }
             }
+            foreach ((BoxCollider2D a, BoxCollider2D b) in contacts.Except(touching)) Tell(a, b, "OnTriggerExit2D");
             contacts = touching;
+        }
+
+        /// <summary>Sends a contact message to the scripts of each of the two objects that is still live.</summary>
+        private static void Tell(BoxCollider2D a, BoxCollider2D b, string message)
+        {
+            if (a.gameObject.Live)
+                foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(script, message, b);
+            if (b.gameObject.Live)
+                foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(script, message, a);
         }
 
         /// <summary>Ends the loaded scene, keeping objects marked by DontDestroyOnLoad, and builds the pending one.</summary>
