@@ -65,7 +65,7 @@ public class EnemyAI : MonoBehaviour {
         if (distance < 5 && iAmNearThePlayer == false && hit.collider.tag != "Player" && lastSpottedPlayerPos != Vector2.zero) {
             Vector2 direction2 = (lastSpottedPlayerPos - (Vector2)this.transform.position).normalized;
             float angle = Mathf.Atan2(direction2.y, direction2.x) * Mathf.Rad2Deg - 90;
-            Quaternion rotationTo = Quaternion.AngleAxis(angle, Vector3.forward);
+            rotationTo = Quaternion.AngleAxis(angle, Vector3.forward);
 
             this.transform.position = Vector2.MoveTowards(this.transform.position, lastSpottedPlayerPos, enemyStats.movementSpeed * Time.deltaTime);
             GetComponentInChildren<ZombieController>().YMove = lastSpottedPlayerPos.y - this.transform.position.y;

@@ -234,6 +234,17 @@ public class GameTests
     }
 
     [Fact]
+    public void TheZombieTurnsToWhereItLastSawThePlayer()
+    {
+        Transform zombie = GameObject.Find("Zombie").transform;
+        Press(KeyCode.Q);
+        Walk("Horizontal", 1, 1.8f);
+        // The bullet in flight hides the player, so the chasing zombie heads for where it saw them.
+        Press(KeyCode.RightArrow, 1);
+        Assert.InRange(zombie.up.x, -1, -0.2f);
+    }
+
+    [Fact]
     public void TheGoalNeedsEnoughFoodAndLeadsToLevelTwo()
     {
         Assert.Equal("Objectives\n- Gather 5 or more food\n- Get to the exit!", GameObject.Find("Objective").GetComponent<Text>().text);
