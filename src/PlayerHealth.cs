@@ -34,6 +34,7 @@ public class PlayerHealth : MonoBehaviour
     {
         GetComponentInChildren<Controller>().isDed = true;
         GetComponent<PlayerController>().enabled = false;
+        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         GetComponent<PlayerCombat>().enabled = false;
 
         // This wait runs on scaled time, so with timeScale at zero the scene never loads.
