@@ -99,7 +99,6 @@ public static class Scenes
         Label(canvas, "AmmoCounter", "").AddComponent<AmmoCounter>();
         Label(canvas, "FoodCounter", "").AddComponent<FoodCounter>();
         Label(canvas, "Objective", "").AddComponent<Objective>();
-        // The health bar comes first, so its Fill is the one GameObject.Find("Fill") gives.
         Bar(canvas, "HealthBar").AddComponent<HealthCounter>();
         Bar(canvas, "HungerBar").AddComponent<HungerCounter>();
         GameObject pointer = Child(canvas, "Pointer");
@@ -120,8 +119,9 @@ public static class Scenes
     private static GameObject Bar(GameObject canvas, string name)
     {
         GameObject bar = Child(canvas, name);
-        bar.AddComponent<Slider>();
-        Child(bar, "Fill").AddComponent<Image>();
+        GameObject fill = Child(bar, "Fill");
+        fill.AddComponent<Image>();
+        bar.AddComponent<Slider>().fillRect = fill.transform;
         return bar;
     }
 

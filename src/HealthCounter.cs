@@ -9,7 +9,7 @@ public class HealthCounter : MonoBehaviour {
     void Start () {
         slider = GetComponent<Slider>();
         playerHealth = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHealth>();
-        fill = GameObject.Find("Fill");
+        fill = slider.fillRect.gameObject;
     }
 	
 	// Update is called once per frame

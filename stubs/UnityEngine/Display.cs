@@ -48,6 +48,9 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         public float value;
+
+        /// <summary>The part that shows the value (a RectTransform in the engine).</summary>
+        public Transform fillRect;
     }
 
     public class Image : Behaviour
