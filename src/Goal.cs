@@ -2,13 +2,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class Goal : MonoBehaviour {
-    GameObject myFood;
+    GameObject player;
     public int requiredFoodAmount = 5;
     public Vector2 nextStartPos;
 
     // Use this for initialization
     void Start () {
-        myFood = GameObject.FindGameObjectWithTag("Player");
+        player = GameObject.FindGameObjectWithTag("Player");
     }
 	
 	// Update is called once per frame
@@ -18,8 +18,8 @@ public class Goal : MonoBehaviour {
     void OnTriggerEnter2D (Collider2D other) {
         // Required food is spent. The player is kept alive across the load, then moved to
         // nextStartPos in the next scene.
-        if (other.tag == "Player" && myFood.GetComponent<FoodConsumption>().foodAmount >= requiredFoodAmount) {
-            myFood.GetComponent<FoodConsumption>().foodAmount -= requiredFoodAmount;
+        if (other.tag == "Player" && player.GetComponent<FoodConsumption>().foodAmount >= requiredFoodAmount) {
+            player.GetComponent<FoodConsumption>().foodAmount -= requiredFoodAmount;
             DontDestroyOnLoad(other);
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
             other.transform.position = nextStartPos;
